@@ -27,6 +27,7 @@ public class LogManager : ILogging
 	private object _logStreamSync = new();
 	private string _currentLogFile = string.Empty;
 	private bool _abortLogging = false;
+	private Task? _loggingTask = null;
 	/// <summary>
 	/// Auto-reset, so several Sets before a wait give a single wake-up. The worker then drains the
 	/// whole queue.
@@ -57,6 +58,9 @@ public class LogManager : ILogging
 		// Closes the writer so the file can be read. The writer permits others to read but not to
 		// write, and File.ReadAllLines opens for reading with the same share.
 		AbortLogging();
+		// The worker writes every queued entry before it ends.
+		if (_loggingTask != null)
+			await _loggingTask;
 		string result = string.Empty;
 		var logFile = GetCurrentLogPath();
 		// Ten attempts 500 ms apart, about 5 s in total. If all fail, an empty string is returned.
@@ -77,7 +81,6 @@ public class LogManager : ILogging
 			}
 
 		}
-		// This only clears the flag.
 		ResumeLogging();
 
 		return result;
@@ -93,13 +96,17 @@ public class LogManager : ILogging
 	private void ResumeLogging()
 	{
 		_abortLogging = false;
+		// The worker ended with the abort, so a new one takes the entries logged from now on.
+		if (_logQueue != null)
+			_loggingTask = Task.Run(() => InfiniteLogging());
 	}
 
 	private void InfiniteLogging()
 	{
 		while (true)
 		{
-			if (_abortLogging)
+			// Entries queued before the abort are written first.
+			if (_abortLogging && (_logQueue == null || _logQueue.Count == 0))
 			{
 				LogToFile("Logging aborted");
 				if (_logStream != null)
@@ -108,6 +115,7 @@ public class LogManager : ILogging
 					_logStream.Dispose();
 					_logStream = null;
 				}
+				_currentLogFile = string.Empty;
 				break;
 			}
 			try
@@ -234,7 +242,7 @@ public class LogManager : ILogging
 
 						_logQueue = Queue.Synchronized(new Queue());
 						//start a log processing job
-						Task.Run(() => InfiniteLogging());
+						_loggingTask = Task.Run(() => InfiniteLogging());
 					}
 				}
 			}
@@ -287,8 +295,8 @@ public class LogManager : ILogging
 
 	public void LogFatalError(string message, string details)
 	{
-		// Unlike the other error overloads, this raises no ExceptionOccured event.
 		AddLog(LogLevel.FatalError, message, details);
+		ExceptionOccured?.Invoke(this, new ExceptionOccuredEventArgs(new Exception(message + " " + details)));
 	}
 
 	public void LogFatalError(string message, Exception ex)
