@@ -40,7 +40,7 @@ public partial class MainWindow : Window, INavigation
 		}
 		else
 		{
-			SetFrame1();
+			ToEulaFrame();
 		}
 
 	}
@@ -108,7 +108,7 @@ public partial class MainWindow : Window, INavigation
 
 	public void ToTokenScreen()
 	{
-		frmMain.Content = new Frame1_EnterToken();
+		frmMain.Content = new Frame1_EnterToken { Navigation = this };
 	}
 
 	private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
