@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using Pelmenex.VoiceHero.LicenseManager.Logging;
 using Xunit;
 
