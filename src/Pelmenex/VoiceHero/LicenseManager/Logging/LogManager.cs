@@ -196,7 +196,7 @@ public class LogManager : ILogging
 		{
 			sb.AppendLine(ex.Message);
 			sb.AppendLine("Stack: " + ex.StackTrace);
-			ex = ex.InnerException ?? null;
+			ex = ex.InnerException;
 		}
 		return sb.ToString();
 	}
@@ -217,7 +217,7 @@ public class LogManager : ILogging
 		};
 
 		// An entry is kept only when its numeric level is at or below LogLevel.
-		if ((int)level <= (int)LogLevel)
+		if (level <= LogLevel)
 		{
 			if (_logQueue == null)
 			{
