@@ -69,8 +69,7 @@ public class LogManager : ILogging
 		{
 			try
 			{
-				var lines = (from line in File.ReadAllLines(logFile, System.Text.Encoding.UTF8).Reverse().Take(recordCount)
-							 select line).ToArray();
+				var lines = File.ReadAllLines(logFile, Encoding.UTF8).Reverse().Take(recordCount).ToArray();
 				result = string.Join(Environment.NewLine, lines);
 				break;
 			}
@@ -121,10 +120,9 @@ public class LogManager : ILogging
 			try
 			{
 				_newLogEntry.WaitOne();
-				LogEntry? logEntry = null;
 				while (_logQueue != null && _logQueue.Count > 0)
 				{
-					logEntry = _logQueue.Dequeue() as LogEntry;
+					var logEntry = _logQueue.Dequeue() as LogEntry;
 					if (logEntry != null)
 					{
 						var message = $"[{logEntry.CreatedWhen.ToString("HH:mm:ss.fff")}] {logEntry.Message}. {logEntry.Details}";
