@@ -54,8 +54,7 @@ public partial class MainWindow : Window, INavigation
 
 	private void SetFrame2()
 	{
-		var f2 = new Frame2_InstallingVoice();
-		frmMain.Content = f2;
+		frmMain.Content = new Frame2_InstallingVoice();
 	}
 
 
